@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-namespace Com
+namespace Com.UserControls
 {
 	/// <summary>
 	///		CanAdmin 的摘要说明。

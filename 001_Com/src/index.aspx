@@ -1,0 +1,2 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Com.index" %>
+<html><body><asp:Label id="page" runat="server" /></body></html>
