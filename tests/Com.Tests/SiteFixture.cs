@@ -93,7 +93,7 @@ namespace Com.Tests
 					throw new Exception("start exited with " + server.ExitCode);
 				try
 				{
-					var req = (HttpWebRequest)WebRequest.Create(BaseUrl + "Com/Logo/Logo.aspx");
+					var req = (HttpWebRequest)WebRequest.Create(BaseUrl);
 					req.Timeout = 60000;
 					using (var resp = (HttpWebResponse)req.GetResponse())
 						if (resp.StatusCode == HttpStatusCode.OK) return;
