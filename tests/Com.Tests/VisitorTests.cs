@@ -74,11 +74,12 @@ namespace Com.Tests
 			byte[] bytes = { 80, 75, 3, 4, 0, 255 };
 			File.WriteAllBytes(Path.Combine(site.Root, "UserLoad", "UpLoad", name), bytes);
 			int tab;
-			Browser b = Section("Files", out tab, "INSERT INTO Files (Title,Content,Path,AddTime,TabID,FileSize) VALUES ('FA','a','" + name + "','01/02/2026 10:00:00',@p0,3),('FB','b','x.zip','01/01/2026 10:00:00',@p0,1)");
+			Browser b = Section("Files", out tab, "INSERT INTO Files (Title,Content,Path,AddTime,TabID,FileSize) VALUES ('FA','It&#39;s<br>a','" + name + "','01/02/2026 10:00:00',@p0,3),('FB','b','x.zip','01/01/2026 10:00:00',@p0,1)");
 			Assert.Contains(">FB</a>", b.Html);
 			Click(b, "FA");
 			Assert.Contains("01/02/2026 10:00:00", b.Html);
 			Assert.Contains(">3KB<", b.Html);
+			Assert.Contains("pre-line\"><span id=\"ctl00_Content\">It's\r\na<", b.Html);
 			b.PostBack("DownLoad");
 			Assert.Equal(bytes, b.Body);
 		}
@@ -94,6 +95,7 @@ namespace Com.Tests
 			Assert.Equal(section, b.Url);
 			Assert.Contains("It&#39;s<br>mine", b.Html);
 			Assert.Equal("127.0.0.1", site.Sql("SELECT ip FROM GBook WHERE TabID=@p0 AND Name='Li'", tab));
+			Assert.DoesNotContain("回复：R1", b.Html);
 			b.PostBack("ctl02$OpenRe");
 			Assert.Contains("回复：R1", b.Html);
 			b.PostBack("ctl02$CloseRe");
