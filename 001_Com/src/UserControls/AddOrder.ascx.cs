@@ -71,7 +71,7 @@ namespace Com.UserControls
 
 				this.name.Value=aa.CompanyName;
 				this.addess.Value=aa.address;
-				this.mail.Value=aa.address;
+				this.mail.Value=aa.email;
 				this.tel.Value=aa.tel;
 				this.proname.Value=aa.ProductName;
 				this.price.Value=aa.Price;

@@ -77,7 +77,7 @@ namespace Com.UserControls
 				case "Sel":
 					Label lb = (Label)e.Item.FindControl("modname");
 					Select(lb.Text.Trim());
-					string fileurl="Index.aspx?p=AdminFlash";
+					string fileurl="Index.aspx?p="+new Com.Security().EncryptQueryString("AdminFlash");
 					// The closing script tag is split across two writes; Response.End stops the
 					// rest of the page from rendering after the alert.
 					Response.Write("<script language=javascript>window.alert('模版选择成功');window.location.href='"+fileurl+"';<");

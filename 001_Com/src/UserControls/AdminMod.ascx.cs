@@ -69,7 +69,7 @@ namespace Com.UserControls
 				if(ds.Tables.Count!=0&&ds.Tables[0].Rows.Count!=0)
 				{
 					DataRow dr=ds.Tables[0].Rows[0];
-					dr["Mb"]="mod/"+mod+"/index.aspx";
+					dr["Mb"]="Mod/"+mod+"/index.aspx";
 					ds.AcceptChanges(); 
 					ds.WriteXml(FilePath);
 				}

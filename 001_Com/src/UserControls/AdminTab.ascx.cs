@@ -119,6 +119,7 @@ namespace Com.UserControls
 				catch
 				{
 					Meg.Text="模版类型没有选择！";
+					return;
 				}
 			}
             if(obj.SqlFunction(sql)){

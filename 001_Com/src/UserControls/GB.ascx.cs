@@ -142,7 +142,7 @@ namespace Com.UserControls
 		{
 			if(IsAdmin())
 			{
-				return "<a href=index.aspx?p="+m.EncryptQueryString("AddGb")+"&mid="+mid+"&ItemID="+ItemID+"><img src=Pic/edit.gif  border=0></a>";
+				return "<a href=index.aspx?p="+m.EncryptQueryString("AddGB")+"&mid="+mid+"&ItemID="+ItemID+"><img src=Pic/edit.gif  border=0></a>";
 			}
 			else
 				return null;
