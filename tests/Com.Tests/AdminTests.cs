@@ -24,18 +24,43 @@ namespace Com.Tests
 		Browser Open(string ctl, string q = "&mid=-1", Browser b = null)
 		{
 			b = b ?? site.NewAdmin();
-			b.Get("Index.aspx?p=" + E(ctl) + q);
+			b.Get("/Index.aspx?p=" + E(ctl) + q);
 			return b;
 		}
 		// The postback id of the first button btn after text (a grid row's command).
 		static string Row(Browser b, string text, string btn)
 		{
-			Match m = Regex.Match(b.Html, "<td>" + Regex.Escape(text) + "</td>.*?__doPostBack\\(&#39;([^&]*" + btn + ")&#39;", RegexOptions.Singleline);
+			Match m = Regex.Match(b.Html, ">" + Regex.Escape(text) + "</(?:td|span)>.*?__doPostBack\\(&#39;([^&]*" + btn + ")&#39;", RegexOptions.Singleline);
 			Assert.True(m.Success, text + " " + btn);
 			return m.Groups[1].Value;
 		}
+		// Mono notices a copied page (it keeps the old file time) a little later.
+		static bool Shows(Browser b, string url, string text, bool want)
+		{
+			for (int i = 0; i < 50 && b.Get(url).Contains(text) != want; i++) Thread.Sleep(200);
+			return b.Html.Contains(text) == want;
+		}
 		int N(string sql, params object[] a) { return System.Convert.ToInt32(site.Sql(sql, a)); }
 		string Xml(string f) { return File.ReadAllText(Path.Combine(site.Root, "Xml", f)); }
+		// Runs a test that changes a file the whole site shows, and puts the file back after it.
+		void Keep(string f, System.Action a)
+		{
+			string o = Xml(f);
+			try { a(); } finally { File.WriteAllText(Path.Combine(site.Root, "Xml", f), o); }
+		}
+		string Up(string dir, string name) { return Path.Combine(site.Root, "UserLoad", dir, name ?? "-"); }
+		static byte[] Png(int w, int h)
+		{
+			var r = new System.Random(1);
+			using (var bmp = new Bitmap(w, h))
+			using (var m = new MemoryStream())
+			{
+				for (int x = 0; x < w; x++)
+					for (int y = 0; y < h; y++) bmp.SetPixel(x, y, Color.FromArgb(255, r.Next(256), r.Next(256), r.Next(256)));
+				bmp.Save(m, System.Drawing.Imaging.ImageFormat.Png);
+				return m.ToArray();
+			}
+		}
 
 		[Fact]
 		public void A1_LoginShowsCaptchaAndIsRefusedByTheLicenceCheck()
@@ -132,6 +157,185 @@ namespace Com.Tests
 			Assert.Equal(1, N("select count(*) from Info where TabID=@p0", s[1]));
 			Open("AddInfo", "&TabID=" + s[1], b).PostBack("DelButton");
 			Assert.DoesNotContain("二行", b.Html);
+		}
+
+		[Fact]
+		public void A6_NewsAddEditDelete()
+		{
+			int[] s = site.AddSection("节A6", "News");
+			string q = "&TabID=" + s[1];
+			Browser b = Open("AddNews", q);
+			b.PostBack("AddButton", "", F("Title", "新闻一A6", "FreeTextBox1", "一"));
+			Open("AddNews", q, b).PostBack("AddButton", "", F("Title", "新闻二A6", "FreeTextBox1", "二"));
+			int id = N("select InfoID from Info where Title='新闻一A6'");
+			Open("AddNews", q + "&InfoID=" + id, b);
+			Assert.Contains("value=\"新闻一A6\"", b.Html);
+			b.PostBack("AddButton", "", F("Title", "改A6", "FreeTextBox1", "It's"));
+			Assert.Equal("It&#39;s", site.Sql("select Content from Info where Title='改A6'"));
+			Open("AddNews", q + "&InfoID=" + id, b).PostBack("DelButton");
+			Assert.Equal(1, N("select count(*) from Info where TabID=@p0", s[1]));
+		}
+
+		[Fact]
+		public void A7_ProductPictureThumbnailKeepDelete()
+		{
+			int[] s = site.AddSection("节A7", "Pro");
+			string q = "&TabID=" + s[1];
+			Browser b = Open("AddPro", q);
+			b.PostBack("AddButton", "", F("t1", "小A7", "Content", "c"), "AspUpImage1$ctl01", "s.png", Png(4, 4));
+			Assert.Contains("图片大小不为能0", b.Html);
+			Open("AddPro", q, b).PostBack("AddButton", "", F("t1", "产品A7", "Content", "c"), "AspUpImage1$ctl01", "p.png", Png(300, 200));
+			Open("AddPro", q, b).PostBack("AddButton", "", F("t1", "无图A7", "Content", "c"));
+			Assert.Equal(2, N("select count(*) from Product where TabID=@p0", s[1]));
+			int id = N("select ProID from Product where ProductName='产品A7'");
+			string simg = (string)site.Sql("select Simg from Product where ProID=@p0", id);
+			using (var img = Image.FromFile(Up("Simg", simg)))
+				Assert.True(img.Width <= 120 && img.Height <= 120 && img.Width > 100);
+			Open("AddPro", q + "&ProID=" + id, b).PostBack("AddButton", "", F("t1", "改A7"));
+			Assert.Equal(simg, site.Sql("select Simg from Product where ProductName='改A7'"));
+			Open("AddPro", q + "&ProID=" + id, b);
+			Assert.Contains("/UserLoad/Simg/" + simg, b.Html);
+			b.Submit("img");
+			Assert.False(File.Exists(Up("Simg", simg)));
+			Assert.Equal("", site.Sql("select Bimg from Product where ProID=@p0", id));
+			b.PostBack("DelButton");
+			Assert.Equal(1, N("select count(*) from Product where TabID=@p0", s[1]));
+		}
+
+		[Fact]
+		public void A8_FilesUploadZipRefuseTxtDeleteWithFile()
+		{
+			int[] s = site.AddSection("节A8", "Files");
+			string q = "&TabID=" + s[1];
+			var f = F("Title", "文件A8", "Content", "说明");
+			Browser b = Open("AddFiles", q);
+			b.PostBack("AddButton", "", f, "file1", "a.txt", new byte[10]);
+			Assert.Contains("请上传rar,zip类型文件!", b.Html);
+			b.PostBack("AddButton", "", f, "file1", "a.zip", new byte[3000]);
+			Thread.Sleep(1100);
+			Open("AddFiles", q, b).PostBack("AddButton", "", F("Title", "二A8", "Content", "x"), "file1", "b.zip", new byte[9]);
+			int id = N("select ItemID from Files where Title='文件A8'");
+			string path = (string)site.Sql("select Path from Files where ItemID=@p0", id);
+			Assert.Equal(3000, new FileInfo(Up("UpLoad", path)).Length);
+			Open("AddFiles", q + "&ItemID=" + id, b).PostBack("DelButton");
+			Assert.False(File.Exists(Up("UpLoad", path)));
+			Assert.Equal(1, N("select count(*) from Files where TabID=@p0", s[1]));
+		}
+
+		[Fact]
+		public void A9_GuestbookReplyAndDelete()
+		{
+			int[] s = site.AddSection("节A9", "GB");
+			string add = "insert into GBook (TabID,Title,Content,IsRe) values (@p0,@p1,'c',0); select last_insert_rowid();";
+			int id = N(add, s[1], "留言一A9"), id2 = N(add, s[1], "留言二A9");
+			Browser b = Open("AddGB", "&mid=" + s[0] + "&ItemID=" + id);
+			Assert.Contains("留言一A9", b.Html);
+			b.PostBack("AddButton", "", F("RePly", "回复A9"));
+			Assert.Equal("回复A9", site.Sql("select Reply from GBook where ItemID=@p0 and IsRe=1", id));
+			Open("AddGB", "&mid=" + s[0] + "&ItemID=" + id2, b).PostBack("DelButton");
+			Assert.Equal(1, N("select count(*) from GBook where TabID=@p0", s[1]));
+		}
+
+		[Fact]
+		public void A10_OrdersOpenedMarkedAndDeleted()
+		{
+			int[] s = site.AddSection("节A10", "Order");
+			foreach (string c in new[] { "甲A10", "乙A10" })
+				site.Sql("insert into Orders (TabID,CompanyName,email,address,IsTrue,AddTime) values (@p0,@p1,'a10@example.com','地址','否','01/02/2026 03:04:05')", s[1], c);
+			Browser b = Open("AddOrder", "&TabID=" + s[1]);
+			Assert.Contains("color=blue>未处理", b.Html);
+			b.PostBack(Row(b, "甲A10", "LinkButton1"));
+			Assert.Contains("value=\"a10@example.com\"", b.Html);
+			b.PostBack("okButton");
+			Assert.Contains("color=red>已处理", b.Html);
+			b.PostBack(Row(b, "甲A10", "LinkButton1"));
+			b.PostBack("noButton");
+			Assert.Equal("否", site.Sql("select IsTrue from Orders where CompanyName='甲A10'"));
+			b.PostBack(Row(b, "乙A10", "LinkButton2"));
+			Assert.DoesNotContain("乙A10", b.Html);
+		}
+
+		[Fact]
+		public void A11_A12_CompanyNameMailHeaderFooterShowOnTheSite()
+		{
+			Keep("Com.config", () =>
+			{
+				Browser b = site.NewAdmin();
+				b.Get("Index.aspx");
+				foreach (string n in new[] { "甲A11", "乙A11" })
+					Open("AdminComName", "&mid=-1", b).PostBack("okButton", "", F("ComName", n, "Mail", n + "@example.com"));
+				Assert.Contains("<title>乙A11</title>", b.Html);
+				Assert.Contains("mailto:乙A11@example.com", b.Html);
+				Open("AdminHeader", "&mid=-1", b).PostBack("okButton", "", F("FreeTextBox1", "<i>页头A12</i>"));
+				Open("AdminFooter", "&mid=-1", b).PostBack("okButton", "", F("FreeTextBox1", "<u>页脚A12</u>"));
+				Assert.Contains("<i>页头A12</i>", b.Html);
+				Assert.Contains("<u>页脚A12</u>", b.Html);
+			});
+		}
+
+		[Fact]
+		public void A13_AdminPasswordStoredEncrypted()
+		{
+			Keep("config.config", () =>
+			{
+				Browser b = Open("AdminPwd");
+				b.PostBack("okButton", "", F("UserName", "boss13", "Pwd", "pw13"));
+				Security m = new Security();
+				Assert.Contains("<User>" + m.EncryptPassWord("boss13") + "</User>", Xml("config.config"));
+				Assert.Contains("<Pwd>" + m.EncryptPassWord("pw13") + "</Pwd>", Xml("config.config"));
+				Assert.Contains("value=\"boss13\"", Open("AdminPwd", b: b).Html);
+			});
+		}
+
+		[Fact]
+		public void A14_FriendLinksAddEditDelete()
+		{
+			Keep("Link.config", () =>
+			{
+				Browser b = Open("AddLink");
+				b.PostBack("LinkButton1", "", F("Title", "链一A14", "Content", "http://a.example/"));
+				Thread.Sleep(1100);
+				b.PostBack("LinkButton1", "", F("Title", "链二A14", "Content", "http://b.example/"));
+				b.PostBack(Row(b, "链一A14", "LinkButton3"));
+				b.PostBack("LinkButton1", "", F("Title", "链改A14", "Content", "http://c.example/"));
+				b.PostBack(Row(b, "链二A14", "LinkButton2"));
+				b.Get("Index.aspx");
+				Assert.Contains("http://c.example/\" target=\"_blank\">链改A14</a>", b.Html);
+				Assert.DoesNotContain("链二A14", b.Html);
+				Assert.DoesNotContain("链一A14", b.Html);
+			});
+		}
+
+		[Fact]
+		public void A15_SiteTemplateChosenShowsAndSwitchesBack()
+		{
+			string mod = Path.Combine(site.Root, "Mod");
+			Directory.CreateDirectory(Path.Combine(mod, "Second"));
+			File.Copy(Path.Combine(mod, "Default", "mod.gif"), Path.Combine(mod, "Second", "mod.gif"), true);
+			File.WriteAllText(Path.Combine(mod, "Second", "index.aspx"), File.ReadAllText(Path.Combine(mod, "Default", "index.aspx")).Replace("<body>", "<body>第二模版"));
+			Keep("Com.config", () =>
+			{
+				Browser b = Open("AdminMod");
+				b.PostBack(Row(b, "Second", "LinkButton1"));
+				Assert.Contains("模版选择成功", b.Html);
+				Assert.Contains("第二模版", b.Get("Index.aspx"));
+				Open("AdminMod", b: b).PostBack(Row(b, "Default", "LinkButton1"));
+				Assert.DoesNotContain("第二模版", b.Get("Index.aspx"));
+			});
+		}
+
+		[Fact]
+		public void A16_LogoTemplateChosenShows()
+		{
+			string logo = Path.Combine(site.Root, "Logo");
+			Directory.CreateDirectory(Path.Combine(logo, "Second"));
+			File.WriteAllText(Path.Combine(logo, "Second", "Logo.aspx"), File.ReadAllText(Path.Combine(logo, "Default", "Logo.aspx")).Replace("<body", "第二标志<body"));
+			Browser b = Open("AdminFlash");
+			b.PostBack(Row(b, "Second", "LinkButton1"));
+			Assert.Contains("'Index.aspx?p=" + E("AdminFlash") + "'", b.Html);
+			Assert.True(Shows(b, "/Com/Logo/Logo.aspx", "第二标志", true));
+			Open("AdminFlash", b: b).PostBack(Row(b, "Default", "LinkButton1"));
+			Assert.True(Shows(b, "/Com/Logo/Logo.aspx", "第二标志", false));
 		}
 	}
 }
