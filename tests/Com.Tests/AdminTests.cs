@@ -30,7 +30,7 @@ namespace Com.Tests
 		// The postback id of the first button btn after text (a grid row's command).
 		static string Row(Browser b, string text, string btn)
 		{
-			Match m = Regex.Match(b.Html, ">" + Regex.Escape(text) + "</(?:td|span)>.*?__doPostBack\\(&#39;([^&]*" + btn + ")&#39;", RegexOptions.Singleline);
+			Match m = Regex.Match(b.Html, ">" + Regex.Escape(text) + "</(?!a>).*?__doPostBack\\(&#39;([^&]*" + btn + ")&#39;", RegexOptions.Singleline);
 			Assert.True(m.Success, text + " " + btn);
 			return m.Groups[1].Value;
 		}
@@ -145,17 +145,32 @@ namespace Com.Tests
 			Assert.Contains("改名A4</span></b>", b.Get("Index.aspx?mid=" + mid));
 		}
 
+		// An admin on a new section's page, and the link its title bar gives to the module's editor.
+		Browser Section(int[] s, string type, out string add)
+		{
+			Browser b = site.NewAdmin();
+			b.Get("/Index.aspx?mid=" + s[0]);
+			add = "index.aspx?p=" + E("Add" + type) + "&tabid=" + s[1] + "&mid=" + s[0];
+			return Follow(b, add);
+		}
+		static Browser Follow(Browser b, string link)
+		{
+			Assert.Contains("href=" + link, b.Html);
+			b.Get(link);
+			return b;
+		}
+
 		[Fact]
 		public void A5_InfoSaveAndDelete()
 		{
 			int[] s = site.AddSection("节A5", "Info");
-			Browser b = site.NewAdmin();
-			b.Get("Index.aspx?mid=" + s[0]);
-			Open("AddInfo", "&TabID=" + s[1], b).PostBack("AddButton", "", F("FreeTextBox1", "第一版"));
-			Open("AddInfo", "&TabID=" + s[1], b).PostBack("AddButton", "", F("FreeTextBox1", "It's\n二行"));
+			string add;
+			Browser b = Section(s, "Info", out add);
+			b.PostBack("AddButton", "", F("FreeTextBox1", "第一版"));
+			Follow(b, add).PostBack("AddButton", "", F("FreeTextBox1", "It's\n二行"));
 			Assert.Contains("It's\r\n二行", b.Html);
 			Assert.Equal(1, N("select count(*) from Info where TabID=@p0", s[1]));
-			Open("AddInfo", "&TabID=" + s[1], b).PostBack("DelButton");
+			Follow(b, add).PostBack("DelButton");
 			Assert.DoesNotContain("二行", b.Html);
 		}
 
@@ -163,42 +178,48 @@ namespace Com.Tests
 		public void A6_NewsAddEditDelete()
 		{
 			int[] s = site.AddSection("节A6", "News");
-			string q = "&TabID=" + s[1];
-			Browser b = Open("AddNews", q);
+			string add;
+			Browser b = Section(s, "News", out add);
 			b.PostBack("AddButton", "", F("Title", "新闻一A6", "FreeTextBox1", "一"));
-			Open("AddNews", q, b).PostBack("AddButton", "", F("Title", "新闻二A6", "FreeTextBox1", "二"));
+			Follow(b, add).PostBack("AddButton", "", F("Title", "新闻二A6", "FreeTextBox1", "二"));
+			Assert.Contains("新闻一A6", b.Html);
 			int id = N("select InfoID from Info where Title='新闻一A6'");
-			Open("AddNews", q + "&InfoID=" + id, b);
-			Assert.Contains("value=\"新闻一A6\"", b.Html);
+			string edit = "index.aspx?p=" + E("AddNews") + "&TabID=" + s[1] + "&InfoID=" + id;
+			Assert.Contains("value=\"新闻一A6\"", Follow(b, edit).Html);
 			b.PostBack("AddButton", "", F("Title", "改A6", "FreeTextBox1", "It's"));
+			Assert.Contains("改A6", b.Html);
 			Assert.Equal("It&#39;s", site.Sql("select Content from Info where Title='改A6'"));
-			Open("AddNews", q + "&InfoID=" + id, b).PostBack("DelButton");
-			Assert.Equal(1, N("select count(*) from Info where TabID=@p0", s[1]));
+			Follow(b, edit).PostBack("DelButton");
+			Assert.DoesNotContain("改A6", b.Html);
+			Assert.Contains("新闻二A6", b.Html);
 		}
 
 		[Fact]
 		public void A7_ProductPictureThumbnailKeepDelete()
 		{
 			int[] s = site.AddSection("节A7", "Pro");
-			string q = "&TabID=" + s[1];
-			Browser b = Open("AddPro", q);
-			b.PostBack("AddButton", "", F("t1", "小A7", "Content", "c"), "AspUpImage1$ctl01", "s.png", Png(4, 4));
+			string add, f = "AspUpImage1$ctl01";
+			Browser b = Section(s, "Pro", out add);
+			b.PostBack("AddButton", "", F("t1", "小A7", "Content", "c"), f, "s.png", Png(4, 4));
 			Assert.Contains("图片大小不为能0", b.Html);
-			Open("AddPro", q, b).PostBack("AddButton", "", F("t1", "产品A7", "Content", "c"), "AspUpImage1$ctl01", "p.png", Png(300, 200));
-			Open("AddPro", q, b).PostBack("AddButton", "", F("t1", "无图A7", "Content", "c"));
+			b.Get("/Index.aspx?mid=" + s[0]);
+			Follow(b, add).PostBack("AddButton", "", F("t1", "产品A7", "Content", "c"), f, "p.png", Png(300, 200));
+			Follow(b, add).PostBack("AddButton", "", F("t1", "无图A7", "Content", "c"));
 			Assert.Equal(2, N("select count(*) from Product where TabID=@p0", s[1]));
 			int id = N("select ProID from Product where ProductName='产品A7'");
 			string simg = (string)site.Sql("select Simg from Product where ProID=@p0", id);
+			Assert.Contains("UserLoad/Simg/" + simg, b.Html);
 			using (var img = Image.FromFile(Up("Simg", simg)))
 				Assert.True(img.Width <= 120 && img.Height <= 120 && img.Width > 100);
-			Open("AddPro", q + "&ProID=" + id, b).PostBack("AddButton", "", F("t1", "改A7"));
-			Assert.Equal(simg, site.Sql("select Simg from Product where ProductName='改A7'"));
-			Open("AddPro", q + "&ProID=" + id, b);
-			Assert.Contains("/UserLoad/Simg/" + simg, b.Html);
-			b.Submit("img");
+			string edit = "index.aspx?p=" + E("AddPro") + "&TabID=" + s[1] + "&ProID=" + id;
+			Follow(b, edit).PostBack("AddButton", "", F("t1", "改A7"));
+			Assert.Contains("改A7", b.Html);
+			Assert.Contains("UserLoad/Simg/" + simg, b.Html);
+			Follow(b, edit).Submit("img");
 			Assert.False(File.Exists(Up("Simg", simg)));
 			Assert.Equal("", site.Sql("select Bimg from Product where ProID=@p0", id));
 			b.PostBack("DelButton");
+			Assert.DoesNotContain("改A7", b.Html);
 			Assert.Equal(1, N("select count(*) from Product where TabID=@p0", s[1]));
 		}
 
@@ -206,33 +227,38 @@ namespace Com.Tests
 		public void A8_FilesUploadZipRefuseTxtDeleteWithFile()
 		{
 			int[] s = site.AddSection("节A8", "Files");
-			string q = "&TabID=" + s[1];
-			var f = F("Title", "文件A8", "Content", "说明");
-			Browser b = Open("AddFiles", q);
-			b.PostBack("AddButton", "", f, "file1", "a.txt", new byte[10]);
+			string add;
+			Browser b = Section(s, "Files", out add);
+			b.PostBack("AddButton", "", F("Title", "文件A8", "Content", "说明"), "file1", "a.txt", new byte[10]);
 			Assert.Contains("请上传rar,zip类型文件!", b.Html);
-			b.PostBack("AddButton", "", f, "file1", "a.zip", new byte[3000]);
+			b.PostBack("AddButton", "", null, "file1", "a.zip", new byte[3000]);
 			Thread.Sleep(1100);
-			Open("AddFiles", q, b).PostBack("AddButton", "", F("Title", "二A8", "Content", "x"), "file1", "b.zip", new byte[9]);
+			Follow(b, add).PostBack("AddButton", "", F("Title", "二A8", "Content", "x"), "file1", "b.zip", new byte[9]);
+			Assert.Contains("文件A8", b.Html);
 			int id = N("select ItemID from Files where Title='文件A8'");
 			string path = (string)site.Sql("select Path from Files where ItemID=@p0", id);
 			Assert.Equal(3000, new FileInfo(Up("UpLoad", path)).Length);
-			Open("AddFiles", q + "&ItemID=" + id, b).PostBack("DelButton");
+			Follow(b, "index.aspx?p=" + E("AddFiles") + "&TabID=" + s[1] + "&ItemID=" + id).PostBack("DelButton");
 			Assert.False(File.Exists(Up("UpLoad", path)));
-			Assert.Equal(1, N("select count(*) from Files where TabID=@p0", s[1]));
+			Assert.DoesNotContain("文件A8", b.Html);
+			Assert.Contains("二A8", b.Html);
 		}
 
 		[Fact]
-		public void A9_GuestbookReplyAndDelete()
+		public void A9_GuestbookReplyShowsAndDelete()
 		{
 			int[] s = site.AddSection("节A9", "GB");
-			string add = "insert into GBook (TabID,Title,Content,IsRe) values (@p0,@p1,'c',0); select last_insert_rowid();";
-			int id = N(add, s[1], "留言一A9"), id2 = N(add, s[1], "留言二A9");
-			Browser b = Open("AddGB", "&mid=" + s[0] + "&ItemID=" + id);
-			Assert.Contains("留言一A9", b.Html);
+			string sql = "insert into GBook (TabID,Title,Content,IsRe,AddTime) values (@p0,@p1,'c',0,'01/02/2026 03:04:05'); select last_insert_rowid();";
+			int id = N(sql, s[1], "留言一A9"), id2 = N(sql, s[1], "留言二A9");
+			Browser b = site.NewAdmin();
+			b.Get("/Index.aspx?mid=" + s[0]);
+			string edit = "index.aspx?p=" + E("AddGB") + "&mid=" + s[0] + "&ItemID=";
+			Assert.Contains("留言一A9", Follow(b, edit + id).Html);
 			b.PostBack("AddButton", "", F("RePly", "回复A9"));
-			Assert.Equal("回复A9", site.Sql("select Reply from GBook where ItemID=@p0 and IsRe=1", id));
-			Open("AddGB", "&mid=" + s[0] + "&ItemID=" + id2, b).PostBack("DelButton");
+			b.PostBack(Row(b, "留言一A9", "OpenRe"));
+			Assert.Contains("回复A9", b.Html);
+			Follow(b, edit + id2).PostBack("DelButton");
+			Assert.DoesNotContain("留言二A9", b.Html);
 			Assert.Equal(1, N("select count(*) from GBook where TabID=@p0", s[1]));
 		}
 
@@ -242,7 +268,8 @@ namespace Com.Tests
 			int[] s = site.AddSection("节A10", "Order");
 			foreach (string c in new[] { "甲A10", "乙A10" })
 				site.Sql("insert into Orders (TabID,CompanyName,email,address,IsTrue,AddTime) values (@p0,@p1,'a10@example.com','地址','否','01/02/2026 03:04:05')", s[1], c);
-			Browser b = Open("AddOrder", "&TabID=" + s[1]);
+			string add;
+			Browser b = Section(s, "Order", out add);
 			Assert.Contains("color=blue>未处理", b.Html);
 			b.PostBack(Row(b, "甲A10", "LinkButton1"));
 			Assert.Contains("value=\"a10@example.com\"", b.Html);
