@@ -345,7 +345,11 @@ namespace Com.Tests
 				Browser b = Open("AdminMod");
 				b.PostBack(Row(b, "Second", "LinkButton1"));
 				Assert.Contains("模版选择成功", b.Html);
-				Assert.Contains("第二模版", b.Get("Index.aspx"));
+				// The rewrite target names the template's page as it is on disk (names are case-sensitive here).
+				string mb = Regex.Match(Xml("Com.config"), "<Mb>(.*)</Mb>").Groups[1].Value;
+				Assert.Equal("Mod/Second/index.aspx", mb);
+				Assert.True(File.Exists(Path.Combine(site.Root, mb)));
+				Assert.Contains("第二模版", b.Get("/Index.aspx?mid=1"));
 				Open("AdminMod", b: b).PostBack(Row(b, "Default", "LinkButton1"));
 				Assert.DoesNotContain("第二模版", b.Get("Index.aspx"));
 			});
