@@ -158,7 +158,11 @@ namespace Com.UserControls
 			// Must run before NewName and OldName are read; with nothing uploaded the names come
 			// back null or empty and the stored names are reused below.
 			AspUpImage1.UpImages();	
-			if(AspUpImage1.Meg!=null && AspUpImage1.Meg!=""){Response.Write(Tool.Message(AspUpImage1.Meg));return;}
+			if(AspUpImage1.Meg!=null && AspUpImage1.Meg!="")
+			{
+				Response.Write(Tool.Message(AspUpImage1.Meg));
+				return;
+			}
 
 			string Simg = AspUpImage1.NewName;
 			string Bimg = AspUpImage1.OldName;
