@@ -80,7 +80,7 @@ namespace Com
    {
     foreach(DirectoryInfo d in di.GetDirectories())
     {
-     pic="<img src=../Mod/Logo/"+d.Name+"/mod.jpg width=100 height=100>";
+     pic="<img src=Logo/"+d.Name+"/mod.jpg width=100 height=100>";
      dr=dt.NewRow();
      dr[0]=pic;
      dr[1]=d.Name;

@@ -91,7 +91,7 @@ namespace Com
 				TEMPBaseControl = (BaseControls)LoadControl(sql);
 				TEMPBaseControl.ModuleConfiguration = Settings;
 				PlaceHolder1.Controls.Add(TEMPBaseControl);
-				PlaceHolder1.Controls.Add(new LiteralControl ("<br><table width=100% border=0  cellpadding=0 cellspacing=0><tr><td height=1  background=pic/xx.gif ></td></tr><tr><td height=10></td></tr></table><br>"));
+				PlaceHolder1.Controls.Add(new LiteralControl ("<br><table width=100% border=0  cellpadding=0 cellspacing=0><tr><td height=1  background=Pic/xx.gif ></td></tr><tr><td height=10></td></tr></table><br>"));
 				Settings=new ModSet();
 			}
 			dr.Close();
