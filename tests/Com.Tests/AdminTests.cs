@@ -145,6 +145,15 @@ namespace Com.Tests
 			Assert.Contains("改名A4</span></b>", b.Get("Index.aspx?mid=" + mid));
 		}
 
+		[Fact]
+		public void A4_AParentModuleOffersNoLinkToAnEditorThatDoesNotExist()
+		{
+			int mid = site.AddSection("父A4", "Parent")[0];
+			Browser b = site.NewAdmin();
+			Assert.Contains("background=Pic/xx.gif", b.Get("/Index.aspx?mid=" + mid));
+			Assert.DoesNotContain("p=" + E("AddParent"), b.Html);
+		}
+
 		// An admin on a new section's page, and the link its title bar gives to the module's editor.
 		Browser Section(int[] s, string type, out string add)
 		{
@@ -202,6 +211,8 @@ namespace Com.Tests
 			Browser b = Section(s, "Pro", out add);
 			b.PostBack("AddButton", "", F("t1", "小A7", "Content", "c"), f, "s.png", Png(4, 4));
 			Assert.Contains("图片大小不为能0", b.Html);
+			b.PostBack("AddButton", "", F("t1", "文本A7", "Content", "c"), f, "a.txt", new byte[3000]);
+			Assert.Contains("只能选择jpg,jpeg,gif,png,bmp类型图片", b.Html);
 			b.Get("/Index.aspx?mid=" + s[0]);
 			Follow(b, add).PostBack("AddButton", "", F("t1", "产品A7", "Content", "c"), f, "p.png", Png(300, 200));
 			Follow(b, add).PostBack("AddButton", "", F("t1", "无图A7", "Content", "c"));

@@ -5,7 +5,7 @@
 	<tr><td width="60" align="right">名称：</td><td><input id="t1" type="text" size="40" runat="server" />
 		<asp:RequiredFieldValidator id="Requiredfieldvalidator1" runat="server" ControlToValidate="t1" ErrorMessage="请输入产品名称" /></td></tr>
 	<tr><td align="right" valign="top">图片：</td><td><asp:ImageButton id="img" runat="server" CausesValidation="false" /><br>
-		<cc1:AspUpImage id="AspUpImage1" runat="server" /></td></tr>
+		<cc1:AspUpImage id="AspUpImage1" runat="server" FileProperty="jpg,jpeg,gif,png,bmp" /></td></tr>
 	<tr><td align="right" valign="top">介绍：</td><td><textarea id="Content" cols="60" rows="10" runat="server"></textarea>
 		<asp:RequiredFieldValidator id="RequiredFieldValidator2" runat="server" ControlToValidate="Content" ErrorMessage="请输入产品介绍" />
 		<asp:RequiredFieldValidator id="Requiredfieldvalidator3" runat="server" ControlToValidate="t1" Display="None" /></td></tr>

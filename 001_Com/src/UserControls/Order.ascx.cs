@@ -68,6 +68,8 @@ namespace Com.UserControls
 
 		private void Submit1_ServerClick(object sender, System.EventArgs e)
 		{
+			if(!Page.IsValid)
+				return;
 			string sql="INSERT INTO Orders (TabID,ProductName,Price,Content,email,tel,address,CompanyName,AddTime,IsTrue) VALUES ("+TabID+",'"+SqlStr(proname.Value)+"','"+SqlStr(price.Value)+"','"+SqlStr(Tool.HtmlToText(Content.Value))+"','"+SqlStr(mail.Value)+"','"+SqlStr(tel.Value)+"','"+SqlStr(addess.Value)+"','"+SqlStr(name.Value)+"','"+DateTime.Now+"','否')";
 			if(obj.SqlFunction(sql))
 			{
