@@ -3,8 +3,8 @@
 // into the Com assembly, so they win over Mono's (warning CS0436). They hold only the members
 // the site calls and hand the work on to SQLite through Mono.Data.Sqlite, opening the file named
 // by "Data Source=" in the connection string. Jet's ways kept: SELECT TOP n, whole numbers as
-// Int32 (Jet's Long Integer), paged Fill, empty command text fails. The site's SQL uses none of
-// the parameters it adds, so they are kept but not bound.
+// Int32 (Jet's Long Integer), paged Fill, empty command text fails, dates sort as dates. The
+// site's SQL uses none of the parameters it adds, so they are kept but not bound.
 using System.Collections;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
@@ -99,6 +99,9 @@ namespace System.Data.OleDb
 			// Jet's "SELECT TOP n ..." is SQLite's "SELECT ... LIMIT n".
 			Match top = Regex.Match(commandText, @"^\s*select\s+top\s+(\d+)\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 			string sql = top.Success ? "select " + top.Groups[2].Value + " limit " + top.Groups[1].Value : commandText;
+			// Jet keeps a date; the site writes it as culture text (MM/dd/yyyy HH:mm:ss), kept here
+			// as yyyy-MM-dd HH:mm:ss so that it sorts as a date and still reads back as one.
+			sql = Regex.Replace(sql, @"'(\d\d)/(\d\d)/(\d{4}) (\d\d:\d\d:\d\d)'", "'$3-$1-$2 $4'");
 			return new SqliteCommand(sql, connection.Sqlite);
 		}
 

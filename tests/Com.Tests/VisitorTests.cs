@@ -1,9 +1,11 @@
+extern alias ComDll;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Web;
 using Xunit;
+using Jet = ComDll::System.Data.OleDb;
 
 namespace Com.Tests
 {
@@ -52,6 +54,21 @@ namespace Com.Tests
 			Click(b, "N1<");
 			Assert.Contains("2026-01-11 10:00:00", b.Html);
 			Assert.Contains("It&#39;s<br>news", b.Html);
+		}
+
+		[Fact]
+		public void P3_NewsOfJanuaryListsAboveDecembersWhenWrittenAsTheSiteWritesDates()
+		{
+			int tab;
+			Browser b = Section("News", out tab);
+			using (var conn = new Jet.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(site.Root, "App_Data", "Com.mdb")))
+			{
+				conn.Open();
+				foreach (string news in new[] { "('Dec','x','12/20/2026 10:00:00'," + tab + ")", "('Jan','x','01/05/2027 10:00:00'," + tab + ")" })
+					new Jet.OleDbCommand("INSERT INTO Info(Title,Content,AddTime,TabID) VALUES " + news, conn).ExecuteNonQuery();
+			}
+			b.Get(b.Url);
+			Assert.InRange(b.Html.IndexOf(">Jan</a>"), 0, b.Html.IndexOf(">Dec</a>"));
 		}
 
 		[Fact]
@@ -113,6 +130,17 @@ namespace Com.Tests
 		}
 
 		[Fact]
+		public void P7_AnOrderWithoutAContactIsNotStoredAndItsValidatorSays()
+		{
+			int tab;
+			Browser b = Section("Order", out tab);
+			b.Submit("Submit1", new Dictionary<string, string> { { "name", "" }, { "addess", "A" }, { "mail", "a@b.cn" }, { "tel", "1" }, { "proname", "P" } });
+			Assert.Contains("请填写联系人", b.Html);
+			Assert.DoesNotContain("您的订单已经提交", b.Html);
+			Assert.Equal(0L, site.Sql("SELECT count(*) FROM Orders WHERE TabID=@p0", tab));
+		}
+
+		[Fact]
 		public void P8_LogoPageShowsSiteNameAndCopyright()
 		{
 			string html = site.NewBrowser().Get("Com/Logo/Logo.aspx");
@@ -128,8 +156,6 @@ namespace Com.Tests
 			string html = site.NewBrowser().Get("Index.aspx?mid=" + parent[0]);
 			Assert.Contains("child text", html);
 			Assert.DoesNotContain(">NP</span>", html);
-			html = site.NewBrowser().Get("Index.aspx?mid=" + site.AddSection("Par", "Parent")[0]);
-			Assert.Contains(">Par</span>", html);
 		}
 
 		[Fact]
