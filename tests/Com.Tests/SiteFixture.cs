@@ -18,6 +18,7 @@ namespace Com.Tests
 		public static readonly string Repo = FindRepo();
 		public readonly string Root;
 		public readonly string BaseUrl;
+		public string Database { get { return Path.Combine(Root, "App_Data", "Com.mdb"); } }
 		private readonly Process server;
 		private readonly string work;
 
@@ -64,7 +65,7 @@ namespace Com.Tests
 		/// <summary>Runs parameterised SQL (@p0, @p1, ...) on this copy's database; returns the first value.</summary>
 		public object Sql(string sql, params object[] args)
 		{
-			using (var conn = new SqliteConnection("Data Source=" + Path.Combine(Root, "App_Data", "Com.mdb")))
+			using (var conn = new SqliteConnection("Data Source=" + Database))
 			{
 				conn.Open();
 				using (var cmd = new SqliteCommand(sql, conn))

@@ -61,7 +61,7 @@ namespace Com.Tests
 		{
 			int tab;
 			Browser b = Section("News", out tab);
-			using (var conn = new Jet.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path.Combine(site.Root, "App_Data", "Com.mdb")))
+			using (var conn = new Jet.OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + site.Database))
 			{
 				conn.Open();
 				foreach (string news in new[] { "('Dec','x','12/20/2026 10:00:00'," + tab + ")", "('Jan','x','01/05/2027 10:00:00'," + tab + ")" })
