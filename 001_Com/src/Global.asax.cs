@@ -63,6 +63,7 @@ namespace Com {
 	      DateTime st=(DateTime)Application["StartTime"];
 	      DateTime nt=DateTime.Now;
 	      TimeSpan ts=nt-st;
+			if(Response.ContentType=="text/html")
 			Response.Write("<table border=0' width='100%'><tr><td align='center' width='100%'><font  color='red'>E网企业2.0版 程序制作：<a href='mailto:author@mail.example'>网站作者</a><br>页面执行耗时："+ts+"秒<font></td></tr></table>");
 		
 		}

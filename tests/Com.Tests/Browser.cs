@@ -20,6 +20,9 @@ namespace Com.Tests
 		public string Html = "";
 		public int Status;
 		public byte[] Body = new byte[0];
+		/// <summary>Sent when set: a browser's, such as Firefox, makes the site render the validators' client script.</summary>
+		public string UserAgent;
+		public const string Firefox = "Mozilla/5.0 (X11; Linux x86_64; rv:128.0) Gecko/20100101 Firefox/128.0";
 
 		public Browser(string baseUrl)
 		{
@@ -145,6 +148,7 @@ namespace Com.Tests
 				req.AllowAutoRedirect = false;
 				req.Timeout = 120000;
 				if (referer != "") req.Referer = referer;
+				if (UserAgent != null) req.UserAgent = UserAgent;
 				if (body != null)
 				{
 					req.Method = "POST";

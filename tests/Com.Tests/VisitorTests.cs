@@ -120,6 +120,21 @@ namespace Com.Tests
 		}
 
 		[Fact]
+		public void P6_OnASectionWithAnOrderFormThePostButtonAndReplyLinksPostWithoutItsValidators()
+		{
+			int tab;
+			Browser b = Section("GB", out tab, "INSERT INTO GBook (TabID,Title,Content,Name,AddTime,IsRe,Reply) VALUES (@p0,'T','C','N','01/01/2026',1,'R1')");
+			site.Sql("INSERT INTO Tab (TabName,Sort,Path,mid) SELECT 'Order',2,'Order',mid FROM Tab WHERE TabID=@p0", tab);
+			b.UserAgent = Browser.Firefox;
+			b.Get(b.Url);
+			Assert.Contains("WebForm_DoPostback", b.Html);
+			b.PostBack("OpenRe");
+			Assert.Contains("回复：R1", b.Html);
+			b.PostBack("PostButtons");
+			Assert.Contains("_okLink", b.Html);
+		}
+
+		[Fact]
 		public void P7_AnOrderIsStoredUnprocessedAndConfirmed()
 		{
 			int tab;

@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="TitleBar" Src="TitleBar.ascx" %>
 <%@ Register TagPrefix="cc1" Namespace="WebControlForCalderia" Assembly="WebControlForCalderia" %>
 <uc:TitleBar id="TitleBar1" runat="server" />
-<div align="right"><asp:LinkButton id="PostButtons" runat="server">我要留言</asp:LinkButton></div>
+<div align="right"><asp:LinkButton id="PostButtons" runat="server" CausesValidation="false">我要留言</asp:LinkButton></div>
 <asp:DataList id="DataList1" runat="server" Width="100%" CellPadding="3">
 	<ItemTemplate>
 		<table width="100%" border="0" cellpadding="3" cellspacing="0">
@@ -12,8 +12,8 @@
 			</tr>
 			<tr><td colspan="2"><%# GetContent(DataBinder.Eval(Container.DataItem,"Content","{0}")) %></td></tr>
 			<tr><td colspan="2" align="right">
-				<asp:LinkButton id="OpenRe" runat="server" CommandName="open">查看回复</asp:LinkButton>
-				<asp:LinkButton id="CloseRe" runat="server" CommandName="close">关闭回复</asp:LinkButton>
+				<asp:LinkButton id="OpenRe" runat="server" CausesValidation="false" CommandName="open">查看回复</asp:LinkButton>
+				<asp:LinkButton id="CloseRe" runat="server" CausesValidation="false" CommandName="close">关闭回复</asp:LinkButton>
 				<asp:Label id="lblIsShow" runat="server" Visible="False" Text='<%# DataBinder.Eval(Container.DataItem,"IsRe") %>' />
 			</td></tr>
 			<tr><td colspan="2"><asp:Panel id="IsShow" runat="server" Visible="False" BackColor="#eef3e6">回复：<%# GetReContent(DataBinder.Eval(Container.DataItem,"Reply","{0}")) %></asp:Panel></td></tr>
