@@ -168,7 +168,7 @@ namespace WebControlForCalderia
 			{
 				//取出HTML控件的value存储的值
 				HttpPostedFile objpf = filUpload.PostedFile;
-				exName = Path.GetExtension(objpf.FileName).Substring(1).ToLower();//取出上传文件的扩展名
+				exName = Path.GetExtension(objpf.FileName).TrimStart('.').ToLower();//取出上传文件的扩展名
 				if (FileProperty!="" && FileProperty != null)
 				{
 					string strFileType = "," + FileProperty + ",";
@@ -190,9 +190,9 @@ namespace WebControlForCalderia
 								Random  rndNum = new Random();
 								
 								//获得一个唯一的上传文件名
-								string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+ "." +exName;
+								string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+Guid.NewGuid().ToString("N")+ "." +exName;
 								//存储文件
-								filUpload.PostedFile.SaveAs(FilePath +strTempFilename);
+								filUpload.PostedFile.SaveAs(Path.Combine(FilePath,strTempFilename));
 								GetUploadFileBool=true;
 								FileName = strTempFilename;
 								FileSize = FilesizeInt;
@@ -204,9 +204,9 @@ namespace WebControlForCalderia
 						else
 						{
 							//获得一个唯一的上传文件名
-							string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+ "." +exName;
+							string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+Guid.NewGuid().ToString("N")+ "." +exName;
 							//存储文件
-							filUpload.PostedFile.SaveAs(FilePath +strTempFilename);
+							filUpload.PostedFile.SaveAs(Path.Combine(FilePath,strTempFilename));
 							GetUploadFileBool=true;
 							FileName = strTempFilename;
 							FileSize = FilesizeInt;
@@ -236,9 +236,9 @@ namespace WebControlForCalderia
 						else
 						{
 							//获得一个唯一的上传文件名
-							string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+ "." +exName;
+							string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+Guid.NewGuid().ToString("N")+ "." +exName;
 							//存储文件
-							filUpload.PostedFile.SaveAs(FilePath +strTempFilename);
+							filUpload.PostedFile.SaveAs(Path.Combine(FilePath,strTempFilename));
 							GetUploadFileBool=true;
 							FileName = strTempFilename;
 							FileSize = FilesizeInt;
@@ -250,9 +250,9 @@ namespace WebControlForCalderia
 					else
 					{
 						//获得一个唯一的上传文件名
-						string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+ "." +exName;
+						string strTempFilename = DateTime.Now.ToString("yyyyMMddHHmmss")+Guid.NewGuid().ToString("N")+ "." +exName;
 						//存储文件
-						filUpload.PostedFile.SaveAs(FilePath +strTempFilename);
+						filUpload.PostedFile.SaveAs(Path.Combine(FilePath,strTempFilename));
 						GetUploadFileBool=true;
 						FileName = strTempFilename;
 						FileSize = FilesizeInt;
@@ -307,7 +307,7 @@ namespace WebControlForCalderia
 		protected override string GetErrorDesignTimeHtml(System.Exception e)
 		{
 			string strError="创建控件时出错！" + e.Message;//定义错误信息
-			return GetEmptyDesignTimeHtml();
+			return CreatePlaceHolderDesignTimeHtml(strError);
 		}
 	}
 }

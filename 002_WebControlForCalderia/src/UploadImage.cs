@@ -214,7 +214,7 @@ namespace WebControlForCalderia
 				string exName,strFileType;
 				if (FileProperty!="" && FileProperty != null)
 				{
-					exName = Path.GetExtension(ImgFile.FileName).Substring(1).ToLower();//取出上传文件的扩展名
+					exName = Path.GetExtension(ImgFile.FileName).TrimStart('.').ToLower();//取出上传文件的扩展名
 					strFileType = "," + FileProperty + ",";
 					if(strFileType.IndexOf("," + exName + ",") < 0)
 					{
@@ -224,7 +224,7 @@ namespace WebControlForCalderia
 				}
 
 				//设置文件随机名组件
-				Random rndNum = new Random();
+				Random rndNum = new Random(Guid.NewGuid().GetHashCode());
 				
 				//获得一个唯一的上传文件名
 				//故意回避了程序设计的方法,不用GUID产生唯一的文件名
@@ -234,8 +234,17 @@ namespace WebControlForCalderia
 				sm_img=strName+"_s.Jpeg";
 				//存储文件
 
-				System.Drawing.Image img=System.Drawing.Image.FromStream(filUpload.PostedFile.InputStream);
-				int size=ImgFile.ContentLength/1024;
+				System.Drawing.Image img;
+				try
+				{
+					img=System.Drawing.Image.FromStream(filUpload.PostedFile.InputStream);
+				}
+				catch(System.ArgumentException)
+				{
+					m_Meg="请正确选择图片";
+					return;
+				}
+				int size=(ImgFile.ContentLength+1023)/1024;
 				if(size==0)
 				{
 					m_Meg = "图片大小不为能0";
@@ -295,6 +304,13 @@ namespace WebControlForCalderia
 							g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality; 
 							//用指定的大小绘制指定的图象
 							g.DrawImage(img,new Rectangle (0, 0, simg.Width, simg.Height), new Rectangle (0, 0, img.Width, img.Height), GraphicsUnit.Pixel);
+							//索引色的图片(如GIF)上不能绘图,先转为真彩色
+							if((img.PixelFormat & PixelFormat.Indexed)!=0)
+							{
+								System.Drawing.Image indexed=img;
+								img=new Bitmap(indexed);
+								indexed.Dispose();
+							}
 							Graphics gg = Graphics.FromImage(img);
 
 							if(copyright !="" && copyright!=null)
@@ -324,16 +340,19 @@ namespace WebControlForCalderia
 							g.Dispose();
 
 							gg.Dispose();
+							simg.Dispose();
 						}
 					}
 					catch(System.ArgumentException e)
 					{
 						this.Page.Response.Write("错误!->"+e.Message);
+						m_Meg="图片保存失败";
 						File.Delete(this.Page.Server.MapPath(oSavePath)+"/"+big_img);
 						File.Delete(this.Page.Server.MapPath(zSavePath)+"/"+sm_img);
 
 					}
 				}
+				img.Dispose();
 			}
 		}
 		#endregion
@@ -374,7 +393,7 @@ namespace WebControlForCalderia
 		protected override string GetErrorDesignTimeHtml(System.Exception e)
 		{
 			string strError="创建控件时出错！" + e.Message;//定义错误信息
-			return GetEmptyDesignTimeHtml();
+			return CreatePlaceHolderDesignTimeHtml(strError);
 		}
 	}
 }

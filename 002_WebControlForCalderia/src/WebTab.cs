@@ -272,7 +272,7 @@ namespace WebControlForCalderia
 					output.AddStyleAttribute("padding-right","5px");		
 					output.AddAttribute(HtmlTextWriterAttribute.Nowrap,"true");		
 					output.RenderBeginTag(HtmlTextWriterTag.Td);
-					output.Write(Items[i].Text);
+					output.Write(HttpUtility.HtmlEncode(Items[i].Text));
 					output.RenderEndTag();
 					if(i!=Items.Count-1)
 					{
@@ -304,11 +304,11 @@ namespace WebControlForCalderia
 					output.AddAttribute(HtmlTextWriterAttribute.Colspan,(2*Items.Count-1).ToString());
 					output.RenderBeginTag(HtmlTextWriterTag.Td);
 					output.Write("<img height=5 width=0></img>");
+					output.RenderEndTag();
 					output.AddStyleAttribute("border","0");
 					output.AddStyleAttribute("border-right",string.Format("{0} {1} {2}",BorderWidth,BorderStyle,GetRGBColor(BorderColor)));
 					output.RenderBeginTag(HtmlTextWriterTag.Td);
 					output.Write("<img height=5 width=0></img>");
-					output.RenderEndTag();
 					output.RenderEndTag();
 					output.RenderEndTag();
 				output.RenderEndTag();

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -49,7 +50,7 @@ namespace Com.Tests
 			try { a(); } finally { File.WriteAllText(Path.Combine(site.Root, "Xml", f), o); }
 		}
 		string Up(string dir, string name) { return Path.Combine(site.Root, "UserLoad", dir, name ?? "-"); }
-		static byte[] Png(int w, int h)
+		static byte[] Picture(int w, int h, ImageFormat format)
 		{
 			var r = new System.Random(1);
 			using (var bmp = new Bitmap(w, h))
@@ -57,7 +58,7 @@ namespace Com.Tests
 			{
 				for (int x = 0; x < w; x++)
 					for (int y = 0; y < h; y++) bmp.SetPixel(x, y, Color.FromArgb(255, r.Next(256), r.Next(256), r.Next(256)));
-				bmp.Save(m, System.Drawing.Imaging.ImageFormat.Png);
+				bmp.Save(m, format);
 				return m.ToArray();
 			}
 		}
@@ -209,14 +210,18 @@ namespace Com.Tests
 			int[] s = site.AddSection("节A7", "Pro");
 			string add, f = "AspUpImage1$ctl01";
 			Browser b = Section(s, "Pro", out add);
-			b.PostBack("AddButton", "", F("t1", "小A7", "Content", "c"), f, "s.png", Png(4, 4));
-			Assert.Contains("图片大小不为能0", b.Html);
+			b.PostBack("AddButton", "", F("t1", "坏A7", "Content", "c"), f, "bad.png", new byte[3000]);
+			Assert.Contains("请正确选择图片", b.Html);
 			b.PostBack("AddButton", "", F("t1", "文本A7", "Content", "c"), f, "a.txt", new byte[3000]);
 			Assert.Contains("只能选择jpg,jpeg,gif,png,bmp类型图片", b.Html);
-			b.Get("/Index.aspx?mid=" + s[0]);
-			Follow(b, add).PostBack("AddButton", "", F("t1", "产品A7", "Content", "c"), f, "p.png", Png(300, 200));
+			b.PostBack("AddButton", "", F("t1", "无名A7", "Content", "c"), f, "noext", new byte[3000]);
+			Assert.Contains("只能选择jpg,jpeg,gif,png,bmp类型图片", b.Html);
+			b.PostBack("AddButton", "", F("t1", "小A7", "Content", "c"), f, "s.png", Picture(4, 4, ImageFormat.Png));
+			Follow(b, add).PostBack("AddButton", "", F("t1", "产品A7", "Content", "c"), f, "p.png", Picture(300, 200, ImageFormat.Png));
+			Follow(b, add).PostBack("AddButton", "", F("t1", "动图A7", "Content", "c"), f, "p.gif", Picture(300, 200, ImageFormat.Gif));
 			Follow(b, add).PostBack("AddButton", "", F("t1", "无图A7", "Content", "c"));
-			Assert.Equal(2, N("select count(*) from Product where TabID=@p0", s[1]));
+			Assert.Equal(4, N("select count(*) from Product where TabID=@p0", s[1]));
+			Assert.True(File.Exists(Up("Simg", (string)site.Sql("select Simg from Product where ProductName='动图A7'"))));
 			int id = N("select ProID from Product where ProductName='产品A7'");
 			string simg = (string)site.Sql("select Simg from Product where ProID=@p0", id);
 			Assert.Contains("UserLoad/Simg/" + simg, b.Html);
@@ -231,7 +236,7 @@ namespace Com.Tests
 			Assert.Equal("", site.Sql("select Bimg from Product where ProID=@p0", id));
 			b.PostBack("DelButton");
 			Assert.DoesNotContain("改A7", b.Html);
-			Assert.Equal(1, N("select count(*) from Product where TabID=@p0", s[1]));
+			Assert.Equal(3, N("select count(*) from Product where TabID=@p0", s[1]));
 		}
 
 		[Fact]

@@ -45,10 +45,11 @@ namespace Com.Tests
 		}
 
 		[Fact]
-		public void L3_AnAllowedFileIsSavedUnderATimeStampedName()
+		public void L3_AnAllowedFileIsSavedUnderATimeStampedNameOfItsOwn()
 		{
-			string name = Upload("a.txt", 5);
-			Assert.Matches(@"^\d{14}\.txt$", name);
+			string name = Upload("a.txt", 5), next = Upload("a.txt", 6);
+			Assert.Matches(@"^\d{14}[0-9a-f]{32}\.txt$", name);
+			Assert.NotEqual(name, next);
 			Assert.Equal(5, new FileInfo(Path.Combine(site.Root, "upload", name)).Length);
 		}
 
@@ -56,6 +57,7 @@ namespace Com.Tests
 		public void L3_WrongTypeTooLargeAndMissingFilesGetTheControlsMessageAndAreNotSaved()
 		{
 			Assert.Equal("请选择txt,zip类型文件上传", Upload("a.exe", 5));
+			Assert.Equal("请选择txt,zip类型文件上传", Upload("README", 5));
 			Assert.Equal("请输入小于10kb的文件", Upload("a.zip", 10240));
 			Assert.Equal("请正确选择上传文件", Upload("", 0));
 			Assert.DoesNotContain(Directory.GetFiles(Path.Combine(site.Root, "upload")), f => f.EndsWith(".exe") || f.EndsWith(".zip"));

@@ -32,6 +32,17 @@ namespace Com.Tests
 		}
 
 		[Fact]
+		public void TabTextIsShownAsText()
+		{
+			var tab = new WebTab { ID = "t" };
+			tab.Items.Add("<b>x</b>");
+			new Page().Controls.Add(tab);
+			var text = new StringWriter();
+			tab.RenderControl(new HtmlTextWriter(text));
+			Assert.Contains(">&lt;b&gt;x&lt;/b&gt;</td>", text.ToString());
+		}
+
+		[Fact]
 		public void GetStringFormatCutsToLengthAndKeepsShortText()
 		{
 			Assert.Equal("新闻标", Tool.GetStringFormat("新闻标题", 3));
