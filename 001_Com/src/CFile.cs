@@ -38,7 +38,7 @@ namespace Com
     //复制子目录
     foreach(DirectoryInfo subdir in dir.GetDirectories())
     {
-     CopyDir(subdir.FullName,Path.Combine(destdir.FullName,subdir.Name));
+     if(!CopyDir(subdir.FullName,Path.Combine(destdir.FullName,subdir.Name))) throw new Exception();
     }
    }
    bcopy=true;

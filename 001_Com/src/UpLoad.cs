@@ -68,8 +68,8 @@ namespace Com
 			bool result=false;
 			if(PostedFile!=null)
 			{
-				string fileext=Path.GetExtension(PostedFile.FileName).Substring(1).ToLower();
-				if(Extension.IndexOf(fileext)==-1)
+				string fileext=Path.GetExtension(PostedFile.FileName).TrimStart('.').ToLower();
+				if((","+Extension+",").IndexOf(","+fileext+",")==-1)
 				{
 					m_msg="请上传"+Extension+"类型文件!";
 					result = false;
@@ -83,7 +83,7 @@ namespace Com
 				{
 					try
 					{
-						string filename=DateTime.Now.ToString("yyyyMMddHHmmss")+"."+fileext;
+						string filename=DateTime.Now.ToString("yyyyMMddHHmmss")+Guid.NewGuid().ToString("N")+"."+fileext;
 						PostedFile.SaveAs(SavePath+filename);
 						m_FileName=filename;
 
@@ -93,6 +93,7 @@ namespace Com
 					}
 					catch
 					{
+						m_msg="文件上传失败!";
 						result = false;
 					}
 				}

@@ -22,6 +22,18 @@ namespace Com.Tests
 		}
 
 		[Fact]
+		public void CopyingATemplateFailsWhenASubfolderCannotBeCopied()
+		{
+			string work = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(Path.Combine(work, "from", "sub"));
+			File.WriteAllText(Path.Combine(work, "from", "sub", "a.gif"), "x");
+			Directory.CreateDirectory(Path.Combine(work, "to"));
+			File.WriteAllText(Path.Combine(work, "to", "sub"), "a file where the subfolder goes");
+			try { Assert.False(CFile.CopyDir(Path.Combine(work, "from"), Path.Combine(work, "to"))); }
+			finally { Directory.Delete(work, true); }
+		}
+
+		[Fact]
 		public void OrderStateShowsProcessedOnlyForYes()
 		{
 			AddOrder order = new AddOrder();

@@ -247,8 +247,9 @@ namespace Com.Tests
 			Browser b = Section(s, "Files", out add);
 			b.PostBack("AddButton", "", F("Title", "文件A8", "Content", "说明"), "file1", "a.txt", new byte[10]);
 			Assert.Contains("请上传rar,zip类型文件!", b.Html);
+			b.PostBack("AddButton", "", null, "file1", "noext", new byte[10]);
+			Assert.Contains("请上传rar,zip类型文件!", b.Html);
 			b.PostBack("AddButton", "", null, "file1", "a.zip", new byte[3000]);
-			Thread.Sleep(1100);
 			Follow(b, add).PostBack("AddButton", "", F("Title", "二A8", "Content", "x"), "file1", "b.zip", new byte[9]);
 			Assert.Contains("文件A8", b.Html);
 			int id = N("select ItemID from Files where Title='文件A8'");
@@ -366,7 +367,10 @@ namespace Com.Tests
 				Assert.Equal("Mod/Second/index.aspx", mb);
 				Assert.True(File.Exists(Path.Combine(site.Root, mb)));
 				Assert.Contains("第二模版", b.Get("/Index.aspx?mid=1"));
-				Open("AdminMod", b: b).PostBack(Row(b, "Default", "LinkButton1"));
+				// A quote in the page's address stays inside the script's string.
+				Open("AdminMod", "&mid=-1&n=O'Neil", b).PostBack(Row(b, "Default", "LinkButton1"));
+				Assert.Contains("模版选择成功", b.Html);
+				Assert.DoesNotContain("O'Neil", b.Html);
 				Assert.DoesNotContain("第二模版", b.Get("Index.aspx"));
 			});
 		}

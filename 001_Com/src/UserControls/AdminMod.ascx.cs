@@ -84,7 +84,7 @@ namespace Com.UserControls
 					string pagehref=this.Request.RawUrl;
 					Response.Write("<script language=javascript>");
 					Response.Write("window.alert('模版选择成功');");
-					Response.Write("window.location.href='"+pagehref+"';");
+					Response.Write("window.location.href='"+HttpUtility.JavaScriptStringEncode(pagehref)+"';");
 					Response.Write("<");
 					Response.Write("/script>");
 					Response.End();

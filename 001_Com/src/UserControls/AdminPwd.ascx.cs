@@ -62,7 +62,7 @@ namespace Com.UserControls
 		{
 		   string[] Password=Tool.GetAdmin();
 		   UserName.Value=m.DecryptPassWord(Password[0]);
-		   Pwd.Value=Password[1];
+		   Pwd.Value=m.DecryptPassWord(Password[1]);
 		  
 		}
 		#endregion
