@@ -25,7 +25,7 @@ namespace Com
 			m_Cfg = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + HttpContext.Current.Request.PhysicalApplicationPath +ConfigurationSettings.AppSettings["confing"];
    Connection = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + HttpContext.Current.Request.PhysicalApplicationPath +ConfigurationSettings.AppSettings["confing"];
 			// check if DSN is set
-			if (m_Cfg == null)
+			if (ConfigurationSettings.AppSettings["confing"] == null)
 				throw new Exception("Error-> DSN not set in Config.web");
 		}
 
@@ -108,13 +108,13 @@ namespace Com
 			try
 			{
 				cmd.Connection.Open();	
+				return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 			}
 			catch(Exception ex)
 			{
+				conn.Close();
 				throw new Exception("Error in CInfo:GetDataReader()-> " + ex.ToString());
 			}
-
-			return cmd.ExecuteReader(CommandBehavior.CloseConnection);
 		}
 
 		/// <summary>

@@ -49,7 +49,7 @@ namespace Com {
 		protected void Application_BeginRequest(Object sender, EventArgs e)
 		{
 			
-      Application["StartTime"]=DateTime.Now;
+      Context.Items["StartTime"]=DateTime.Now;
 
 		}
 
@@ -60,11 +60,11 @@ namespace Com {
 		/// <param name="e">事件参数</param>
 		protected void Application_EndRequest(Object sender, EventArgs e)
 		{
-	      DateTime st=(DateTime)Application["StartTime"];
+	      DateTime st=(DateTime)Context.Items["StartTime"];
 	      DateTime nt=DateTime.Now;
 	      TimeSpan ts=nt-st;
 			if(Response.ContentType=="text/html")
-			Response.Write("<table border=0' width='100%'><tr><td align='center' width='100%'><font  color='red'>E网企业2.0版 程序制作：<a href='mailto:author@mail.example'>网站作者</a><br>页面执行耗时："+ts+"秒<font></td></tr></table>");
+			Response.Write("<table border=0' width='100%'><tr><td align='center' width='100%'><font  color='red'>E网企业2.0版 程序制作：<a href='mailto:author@mail.example'>网站作者</a><br>页面执行耗时："+ts.TotalSeconds+"秒<font></td></tr></table>");
 		
 		}
 		

@@ -231,6 +231,7 @@ namespace Com
    if(!Convert.IsDBNull(dr["address"]))    m_address = dr["address"].ToString();
    if(!Convert.IsDBNull(dr["CompanyName"]))    m_CompanyName = dr["CompanyName"].ToString();
    if(!Convert.IsDBNull(dr["AddTime"]))    m_AddTime = Convert.ToDateTime(dr["AddTime"].ToString());
+   if(!Convert.IsDBNull(dr["IsTrue"]))    m_IsTrue = dr["IsTrue"].ToString();
   }
 
   /// <summary>

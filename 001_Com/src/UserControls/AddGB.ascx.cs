@@ -33,7 +33,7 @@ namespace Com.UserControls
 			}
 
 			if(Session["admin"]==null || Convert.ToString(Session["admin"])=="") 
-				Response.Redirect(this.Page.Request.UrlReferrer.ToString());
+				Response.Redirect(this.Page.Request.UrlReferrer!=null?this.Page.Request.UrlReferrer.ToString():"../../index.aspx");
 
 
 			if(!IsPostBack )

@@ -31,7 +31,7 @@ namespace Com.UserControls {
         if (Request.UrlReferrer!=null) ViewState["UrlReferrer"]=Request.UrlReferrer.ToString();
 
 			 int InfoID=0;
-         if (Request.QueryString["InfoID"]!=null) InfoID=int.Parse(Request.QueryString["InfoID"]);
+         int.TryParse(Request.QueryString["InfoID"],out InfoID);
 			  cinfo.dbSelect="select * from Info where InfoID="+InfoID+"";
 			  cinfo.Select();
 			titleInfo.Text=cinfo.Title;

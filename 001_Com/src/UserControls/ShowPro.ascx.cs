@@ -30,7 +30,9 @@ namespace Com.UserControls {
 		 
 
 			
-		 p.ProID=int.Parse(Request.QueryString["ProID"]);
+		 int ProID;
+		 int.TryParse(Request.QueryString["ProID"],out ProID);
+		 p.ProID=ProID;
 			p.Select();
 			string  url=Global.GetApplicationPath(Request)+"/";
 			string realimg=p.Bimg;
@@ -44,6 +46,7 @@ namespace Com.UserControls {
 			}
 		  
 			ProductName.Text=p.ProductName;
+			Price.Text=p.Price;
 			Content.Text=Tool.TextToHtml(p.Content);
 	
       
