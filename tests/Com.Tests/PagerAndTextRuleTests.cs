@@ -17,14 +17,19 @@ namespace Com.Tests
 			Assert.Equal(pages, new AspNetPager { RecordCount = records, PageSize = size }.PageCount);
 		}
 
+		// Renders a control on a page of its own, as the site's pages render it.
+		private static string Render(Control control)
+		{
+			new Page().Controls.Add(control);
+			var text = new StringWriter();
+			control.RenderControl(new HtmlTextWriter(text));
+			return text.ToString();
+		}
+
 		[Fact]
 		public void PagerOnItsLastPageLinksBackButNotOn()
 		{
-			var pager = new AspNetPager { ID = "p", RecordCount = 11, CurrentPageIndex = 2 };
-			new Page().Controls.Add(pager);
-			var text = new StringWriter();
-			pager.RenderControl(new HtmlTextWriter(text));
-			string html = text.ToString();
+			string html = Render(new AspNetPager { ID = "p", RecordCount = 11, CurrentPageIndex = 2 });
 			Assert.Contains("第2/2页", html);
 			Assert.Contains("'1')\">首页</a>", html);
 			Assert.Contains("'1')\">上一页</a>", html);
@@ -36,10 +41,7 @@ namespace Com.Tests
 		{
 			var tab = new WebTab { ID = "t" };
 			tab.Items.Add("<b>x</b>");
-			new Page().Controls.Add(tab);
-			var text = new StringWriter();
-			tab.RenderControl(new HtmlTextWriter(text));
-			Assert.Contains(">&lt;b&gt;x&lt;/b&gt;</td>", text.ToString());
+			Assert.Contains(">&lt;b&gt;x&lt;/b&gt;</td>", Render(tab));
 		}
 
 		[Fact]
